@@ -24,9 +24,9 @@ namespace Sellerix.Bundles.GlobalServices.Services
         public static BundleItem UpdateOrCreate(IRepositoryLibrary repo,
             byte platformName, string name,  string crc, string manifest, string filePath, int bundleVersion)
         {
-            var m = BundleItemGlobalService.FindLast(repo, platformName, name);
+            var last = BundleItemGlobalService.FindLast(repo, platformName, name);
             // With no earlier entry for this platform and name, a new entry is always created.
-            if (m == null)
+            if (last == null)
             {
                 return repo.Get<IBundleItemRepository>().Create(platformName, name, bundleVersion,
                     filePath, 
@@ -36,7 +36,7 @@ namespace Sellerix.Bundles.GlobalServices.Services
 
             // Only the newest entry is compared. String == is ordinal, so checksums that differ
             // only in letter case count as different and a new row is created.
-            if (m.Crc == crc)
+            if (last.Crc == crc)
             {
                 return null;
             }

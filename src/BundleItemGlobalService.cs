@@ -24,7 +24,7 @@ namespace Sellerix.Bundles.GlobalServices.Services
         public static BundleItem UpdateOrCreate(IRepositoryLibrary repo,
             byte platformName, string name,  string crc, string manifest, string filePath, int bundleVersion)
         {
-            var last = BundleItemGlobalService.FindLast(repo, platformName, name);
+            var last = FindLast(repo, platformName, name);
             // With no earlier entry for this platform and name, a new entry is always created.
             if (last == null)
             {
